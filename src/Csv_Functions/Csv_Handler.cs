@@ -93,7 +93,7 @@ namespace Csv_Functions
             {
                 // Normalize headers: lowercase + trim
                 PrepareHeaderForMatch = header =>
-                    Regex.Replace(header.Header.ToLower().Trim(), @"\s*", "_")
+                    Regex.Replace(header.Header.ToLower().Trim(), @"\s+", "_")
                 ,
                 TrimOptions = TrimOptions.Trim,
                 HasHeaderRecord = true
