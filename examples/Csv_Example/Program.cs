@@ -4,7 +4,7 @@ string path = args[0];
 List<string> headers = Csv_Handler.get_headers(path);
 if (headers == null)
 {
-    Console.WriteLine("No such file: " + path);
+    Console.WriteLine("No headers read from: " + path);
     return 1;
 }
 Console.WriteLine("Headers: " + string.Join(", ", headers));

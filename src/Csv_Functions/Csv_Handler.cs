@@ -36,7 +36,7 @@ namespace Csv_Functions
                     return strings;
                 }
             }
-            catch (Autodesk.AutoCAD.Runtime.Exception err)
+            catch (Exception err)
             {
                 string msg = err.Message;
                 return null;
@@ -110,7 +110,7 @@ namespace Csv_Functions
                         lst.Add(record);
                     }
                 }
-                catch (Autodesk.AutoCAD.Runtime.Exception err)
+                catch (Exception err)
                 {
                     string msg = err.Message;
                     return false;
@@ -139,7 +139,7 @@ namespace Csv_Functions
                     }
                 }
             }
-            catch (Autodesk.AutoCAD.Runtime.Exception err)
+            catch (Exception err)
             {
                 string msg = err.Message;
             }

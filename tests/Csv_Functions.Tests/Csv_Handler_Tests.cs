@@ -25,6 +25,7 @@ public class Csv_Handler_Tests
     {
         Assert.Equal(new[] { "Part Number", "Description", "QTY" }, Csv_Handler.get_headers(write(parts)));
         Assert.Null(Csv_Handler.get_headers(missing));
+        Assert.Null(Csv_Handler.get_headers(write("")));
     }
 
     [Fact]
@@ -43,6 +44,7 @@ public class Csv_Handler_Tests
         Assert.True(Csv_Handler.try_get_object_list(write(parts), out List<Part> lst));
         Assert.Equal(new[] { "A-1/Bolt/4", "B-2/Nut/10" }, lst.Select(p => $"{p.part_number}/{p.description}/{p.qty}"));
         Assert.False(Csv_Handler.try_get_object_list(missing, out lst));
+        Assert.False(Csv_Handler.try_get_object_list(write("Part Number,Description,QTY\nA-1,Bolt,four\n"), out lst));
     }
 
     [Fact]
@@ -51,5 +53,6 @@ public class Csv_Handler_Tests
         string path = write("a,1\nb,2\na,3\n");
         Assert.Equal(new Dictionary<string, string> { ["a"] = "1", ["b"] = "2" }, Csv_Handler.build_mapping_dictionary(path, 0, 1));
         Assert.Empty(Csv_Handler.build_mapping_dictionary(path, 0, 5));
+        Assert.Empty(Csv_Handler.build_mapping_dictionary(missing, 0, 1));
     }
 }
