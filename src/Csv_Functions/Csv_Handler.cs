@@ -32,8 +32,7 @@ namespace Csv_Functions
                     csv.Read(); // MUST READ FIRST
                     csv.ReadHeader(); // NOW READ HEADER
 
-                    List<string> strings = csv.HeaderRecord.ToList();
-                    return strings;
+                    return csv.HeaderRecord.ToList();
                 }
             }
             catch (Exception err)
